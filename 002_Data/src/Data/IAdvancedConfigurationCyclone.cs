@@ -1,0 +1,7 @@
+namespace Alrinor.Scanning.ScannerAPI.Data
+{
+	public interface IAdvancedConfigurationCyclone : IAdvancedConfiguration
+	{
+		HardwareDevice HardwareDevice { get; }
+	}
+}

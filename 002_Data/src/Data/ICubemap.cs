@@ -1,0 +1,9 @@
+namespace Alrinor.Scanning.ScannerAPI.Data
+{
+	public interface ICubemap
+	{
+		IPixelMatrix Face(int faceIdx);
+
+		int RawDataSizeInBytes();
+	}
+}

@@ -1,0 +1,11 @@
+namespace Alrinor.Scanning.ScannerAPI.Data
+{
+	public interface IVector3D
+	{
+		double X { get; }
+
+		double Y { get; }
+
+		double Z { get; }
+	}
+}
