@@ -17,7 +17,7 @@ namespace Alrinor.Scanning.ScannerAPI.Data
       bool removeIntensityOverloadedPixels = advancedConfiguration.RemoveIntensityOverloadedPixels;
       bool removeMixedPixels = advancedConfiguration.RemoveMixedPixels;
       bool smoothing = smoothingFilter;
-      Alrinor.Scanning.Data.MixedPixelFilterSetting mixedPixelFilter = advancedConfiguration.MixedPixelFilter;
+      Alrinor.Scanning.Data.MixedPixelFilterSetting mixedPixelFilter = (Alrinor.Scanning.Data.MixedPixelFilterSetting)advancedConfiguration.MixedPixelFilter;
       Alrinor.Scanning.Data.FilterConfiguration filterConfiguration = new Alrinor.Scanning.Data.FilterConfiguration(removeIntensityOverloadedPixels, removeMixedPixels, smoothing, mixedPixelFilter);
       return filterConfiguration;
     }
