@@ -13,8 +13,6 @@ using Alrinor.Scanning.Measurement.Data;
 using Alrinor.Scanning.Measurement.Decoders;
 using Alrinor.Scanning.ScannerAPI;
 using Alrinor.Scanning.ScannerAPI.Data;
-using Alrinor.Scanning.ScannerAPI.Service.Contracts;
-using Alrinor.Scanning.ScannerAPI.Service.Publish;
 
 namespace Alrinor.Scanning.ScannerAPI.Data
 {

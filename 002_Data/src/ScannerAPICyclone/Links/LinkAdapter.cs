@@ -13,7 +13,7 @@ namespace Links
             ToSetupId = link.ToSetupId;
             Created = link.Created;
             BundleId = link.BundleId;
-            Type = link.Type;
+            Type = (LinkType)link.Type;
         }
 
         public Guid FromSetupId { get; private set; }

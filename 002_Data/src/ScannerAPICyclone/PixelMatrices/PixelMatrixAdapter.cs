@@ -1,6 +1,7 @@
 using Alrinor.Scanning;
 using Alrinor.Scanning.ScannerAPI.Data;
 using Alrinor.Scanning.Measurement.Data;
+using PixelFormat = Alrinor.Scanning.ScannerAPI.Data.PixelFormat;
 
 namespace PixelMatrices
 {
@@ -10,7 +11,7 @@ namespace PixelMatrices
         {
             Width = pixelMatrix.Width;
             Height = pixelMatrix.Height;
-            Format = pixelMatrix.Format;
+            Format = (PixelFormat)pixelMatrix.Format;
             Data = pixelMatrix.Data;
         }
 
