@@ -202,8 +202,8 @@ namespace Alrinor.Scanning.ScannerAPI.Data
     [MethodImpl(MethodImplOptions.NoInlining)]
     private IEnumerable<IDecompressedLine> GetUnfilteredLines(RangeScanResult scanResult, string responseKey, Face? face)
     {
-      Tuple<bool, bool, bool, MixedPixelFilterSetting> noFilter = Tuple.Create(false, false, false, default(MixedPixelFilterSetting));
-      return ScanStore.GetLines(scanResult, null, noFilter, responseKey, true, true, null, face);
+      IFilterConfiguration noFilter = new FilterConfiguration(false, false, false, default(MixedPixelFilterSetting));
+      return ScanStore.GetLines(scanResult, null, noFilter.GetTuple(), responseKey, true, true, null, face);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
