@@ -104,5 +104,7 @@ public class ResultTests
         var jpeg = new MemoryStream();
         picture.JpegStream.CopyTo(jpeg);
         Assert.Equal(scanner.Jpeg, jpeg.ToArray());
+
+        Assert.Empty(data.GetExtCameraImageData(projectId, setupId, scanner.Image.Id));
     }
 }

@@ -64,7 +64,6 @@ namespace Alrinor.Scanning.ScannerAPI.Data
             var imageScanExtCamResult = result as ImageScanExtCamResult;
             if (imageScanExtCamResult == null)
             {
-                yield return null;
                 yield break;
             }
             FishEyePicture[] pictures = imageScanExtCamResult.Pictures;
