@@ -1,6 +1,6 @@
 namespace Alrinor.Scanning.ScannerAPI.Data
 {
-	public class AdvancedConfigurationCyclone : AdvancedConfiguration, IAdvancedConfigurationCyclone, IAdvancedConfiguration
+	public class AdvancedConfigurationCyclone : AdvancedConfiguration, IAdvancedConfigurationCyclone
 	{
 		public HardwareDevice HardwareDevice { get; set; }
 

@@ -17,7 +17,7 @@ using Alrinor.Scanning.ScannerAPI.Data;
 namespace Alrinor.Scanning.ScannerAPI.Data
 {
 
-    public sealed class ScannerDataCyclone : Alrinor.Scanning.ScannerAPI.Data.ScannerData, IScannerDataCyclone, Alrinor.Scanning.ScannerAPI.Data.IScannerData
+    public sealed class ScannerDataCyclone : ScannerData, IScannerDataCyclone
     {
         #region Members
 

@@ -4,7 +4,7 @@ using Alrinor.Scanning.ScannerAPI.Data;
 
 namespace ProjectWrappers
 {
-	internal class ProjectWithThumbnail : ProjectImpl, IProjectCyclone, IProject
+	internal class ProjectWithThumbnail : ProjectImpl, IProjectCyclone
 	{
 		private Guid thumbnailId;
 

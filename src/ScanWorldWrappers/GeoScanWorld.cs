@@ -5,7 +5,7 @@ using Alrinor.Scanning.ScannerAPI.Data;
 
 namespace ScanWorldWrappers
 {
-	internal class GeoScanWorld : ScanWorldImpl, IScanWorldCyclone, IScanWorld
+	internal class GeoScanWorld : ScanWorldImpl, IScanWorldCyclone
 	{
 		private IGpsPosition gpsPosition;
 
