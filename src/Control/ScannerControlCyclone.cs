@@ -15,7 +15,7 @@ namespace Alrinor.Scanning.ScannerAPI.Control
 		protected override IScannerData CreateScannerDataAndConnectRemote()
 		{
 			ScannerDataCyclone scannerDataCyclone = new ScannerDataCyclone(key);
-			scannerDataCyclone.ConnectRemote(base.Address);
+			scannerDataCyclone.ConnectRemote(Address);
 			return scannerDataCyclone;
 		}
 	}

@@ -14,27 +14,27 @@ namespace Alrinor.Scanning.ScannerAPI.Data
 		{
 			LineSpatialIndex = decompressedLine.LineSpatialIndex;
 			NumElevations = decompressedLine.NumElevations;
-			base.NumPoints = NumElevations;
-			base.LineIndex = decompressedLine.LineIndex;
-			base.Az = decompressedLine.Az;
-			base.El = decompressedLine.El;
-			base.Range = decompressedLine.Range;
-			base.Intensity = decompressedLine.Intensity;
+			NumPoints = NumElevations;
+			LineIndex = decompressedLine.LineIndex;
+			Az = decompressedLine.Az;
+			El = decompressedLine.El;
+			Range = decompressedLine.Range;
+			Intensity = decompressedLine.Intensity;
 			IsFaceII = decompressedLine.LineFace == Face.FaceII;
 			SetP20Data(decompressedLine as IP20DecompressedLine);
-			if (base.MixedPixel == null)
+			if (MixedPixel == null)
 			{
 				return;
 			}
 			for (int i = 0; i < NumElevations; i++)
 			{
-				if (base.MixedPixel[i])
+				if (MixedPixel[i])
 				{
-					base.Intensity[i] = -2f;
+					Intensity[i] = -2f;
 				}
-				if (base.SaturatedPixel[i])
+				if (SaturatedPixel[i])
 				{
-					base.Intensity[i] = -3f;
+					Intensity[i] = -3f;
 				}
 			}
 		}
