@@ -12,11 +12,10 @@ namespace CubemapWrappers
 		public CubemapAdapter(CubeMap cubeMap, bool convertRangeToDepth = false)
 		{
 			faces = new Alrinor.Scanning.ScannerAPI.Data.IPixelMatrix[6];
-			PixelMatrix pixelMatrix = default(PixelMatrix);
 			for (int i = 0; i < 6; i++)
 			{
-				pixelMatrix = cubeMap.Face(i);
-				if (convertRangeToDepth && cubeMap.Face(i).Format == Alrinor.Scanning.Measurement.Data.PixelFormat.I_F32)
+				PixelMatrix pixelMatrix = cubeMap.Face(i);
+				if (convertRangeToDepth && pixelMatrix.Format == Alrinor.Scanning.Measurement.Data.PixelFormat.I_F32)
 				{
 					faces[i] = new PixelMatrixAdapter(pixelMatrix.ConvertFromRangeToDepth());
 				}

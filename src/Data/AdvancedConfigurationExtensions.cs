@@ -14,12 +14,8 @@ namespace Alrinor.Scanning.ScannerAPI.Data
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static Alrinor.Scanning.Data.IFilterConfiguration GetFilterConfiguration(this IAdvancedConfiguration advancedConfiguration, bool smoothingFilter)
     {
-      bool removeIntensityOverloadedPixels = advancedConfiguration.RemoveIntensityOverloadedPixels;
-      bool removeMixedPixels = advancedConfiguration.RemoveMixedPixels;
-      bool smoothing = smoothingFilter;
-      Alrinor.Scanning.Data.MixedPixelFilterSetting mixedPixelFilter = (Alrinor.Scanning.Data.MixedPixelFilterSetting)advancedConfiguration.MixedPixelFilter;
-      Alrinor.Scanning.Data.FilterConfiguration filterConfiguration = new Alrinor.Scanning.Data.FilterConfiguration(removeIntensityOverloadedPixels, removeMixedPixels, smoothing, mixedPixelFilter);
-      return filterConfiguration;
+      return new Alrinor.Scanning.Data.FilterConfiguration(advancedConfiguration.RemoveIntensityOverloadedPixels, advancedConfiguration.RemoveMixedPixels,
+        smoothingFilter, (Alrinor.Scanning.Data.MixedPixelFilterSetting)advancedConfiguration.MixedPixelFilter);
     }
   }
 }

@@ -289,14 +289,12 @@ namespace Alrinor.Scanning.ScannerAPI.Data
             {
                 face = ((advancedConfiguration.DoubleScanFace == Face.Positive) ? Alrinor.Scanning.Face.Positive : Alrinor.Scanning.Face.Negative);
             }
-            Alrinor.Scanning.Face? faceToLoad = face;
-            if (advancedConfiguration is IAdvancedConfigurationCyclone)
+            if (advancedConfiguration is IAdvancedConfigurationCyclone advancedConfigurationCyclone)
             {
-                IAdvancedConfigurationCyclone advancedConfigurationCyclone = (IAdvancedConfigurationCyclone)advancedConfiguration;
                 ISelectOpenClDevice selectOpenClDevice = CreateOpenClDeviceSelector(advancedConfigurationCyclone.HardwareDevice);
-                return ScanStore.GetLines(rangeScanResult, null, filterConfiguration.GetTuple(), responseKey, applyEnvironmentalCorrection, allowHardwareAcceleration, selectOpenClDevice, faceToLoad);
+                return ScanStore.GetLines(rangeScanResult, null, filterConfiguration.GetTuple(), responseKey, applyEnvironmentalCorrection, allowHardwareAcceleration, selectOpenClDevice, face);
             }
-            return ScanStore.GetLines(rangeScanResult, null, filterConfiguration.GetTuple(), responseKey, applyEnvironmentalCorrection, allowHardwareAcceleration, null, faceToLoad);
+            return ScanStore.GetLines(rangeScanResult, null, filterConfiguration.GetTuple(), responseKey, applyEnvironmentalCorrection, allowHardwareAcceleration, null, face);
         }
 
         private ISelectOpenClDevice CreateOpenClDeviceSelector(HardwareDevice hardwareDevice)
@@ -367,7 +365,7 @@ namespace Alrinor.Scanning.ScannerAPI.Data
             {
                 yield break;
             }
-            base.Progress = 0;
+            Progress = 0;
             var applyEnvironmentalCorrection = advancedConfiguration.ApplyEnvironmentalCorrection;
             var filterConfiguration = advancedConfiguration.GetFilterConfiguration(true);
             var allowHardwareAcceleration = advancedConfiguration.AllowHardwareAcceleration;
@@ -380,13 +378,12 @@ namespace Alrinor.Scanning.ScannerAPI.Data
             {
                 face = ((advancedConfiguration.DoubleScanFace == Face.Positive) ? Alrinor.Scanning.Face.Positive : Alrinor.Scanning.Face.Negative);
             }
-            Alrinor.Scanning.Face? faceToLoad = face;
-            var decompressedLines = ScanStore.GetLines(rangeScanResult, null, filterConfiguration.GetTuple(), responseKey, applyEnvironmentalCorrection, allowHardwareAcceleration, null, faceToLoad);
+            var decompressedLines = ScanStore.GetLines(rangeScanResult, null, filterConfiguration.GetTuple(), responseKey, applyEnvironmentalCorrection, allowHardwareAcceleration, null, face);
             var num = 0;
             foreach (var item in decompressedLines)
             {
                 num++;
-                base.Progress = 100 * num / rangeScanResult.NumScannedLines;
+                Progress = 100 * num / rangeScanResult.NumScannedLines;
                 yield return new DecompressedScanLineImpl(item);
             }
         }

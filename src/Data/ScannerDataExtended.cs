@@ -72,9 +72,6 @@ namespace Alrinor.Scanning.ScannerAPI.Data
 
             if (needsInit && advancedConfiguration.ColorizePoints)
             {
-                var sw = new Stopwatch();
-                sw.Start();
-
                 var counter = 0;
 
                 foreach (var line in decLines)
@@ -133,8 +130,6 @@ namespace Alrinor.Scanning.ScannerAPI.Data
 
                     yield return line;
                 }
-
-                sw.Stop();
             }
             else
             {

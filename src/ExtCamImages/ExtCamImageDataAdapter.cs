@@ -11,9 +11,7 @@ namespace ExtCamImages
         public ExtCamImageDataAdapter(ImageScanExtCamResult result, FishEyePicture picture, Stream jpegSource)
         {
             RKin = (double[,])picture.Model.RKin;
-            float[] cameraParams = picture.Model.VCam.Params;
-            Converter<float, double> toDouble = (float value) => value;
-            VCam = Array.ConvertAll(cameraParams, toDouble);
+            VCam = Array.ConvertAll(picture.Model.VCam.Params, value => (double)value);
             IsCamOriCalib = picture.Model.IsCamOriCalib;
             CopyJpegStream(jpegSource);
             PictureIndex = picture.Index;

@@ -36,14 +36,12 @@ namespace PixelMatrices
         {
             int totalBits = pixelCount * bitsPerPixel;
             bool hasRemainder = (totalBits & 7) != 0;
-            int byteCount = (totalBits >> 3) + (hasRemainder ? 1 : 0);
-            return byteCount;
+            return (totalBits >> 3) + (hasRemainder ? 1 : 0);
         }
 
         uint GetBitsPerPixel(PixelFormat format)
         {
-            PixelFormat value = format;
-            switch (value)
+            switch (format)
             {
                 case PixelFormat.RGBA_U8:
                 case PixelFormat.ARGB_U8:

@@ -21,11 +21,11 @@ namespace Tags
             Name = tag.Name;
             Description = tag.Description;
 
-            Position = (object)tag.Position == null ? null : new Vector3DAdapter(tag.Position);
+            Position = tag.Position == null ? null : new Vector3DAdapter(tag.Position);
 
             MimeType = tag.MimeType;
             FileName = Path.GetFileName(tag.Filename);
-            BlobId = (object)tag.Blob == null ? Guid.Empty : tag.Blob.BlobSliceId;
+            BlobId = tag.Blob == null ? Guid.Empty : tag.Blob.BlobSliceId;
             ThumbnailId = tag.ThumbnailId;
         }
 
