@@ -54,23 +54,23 @@ namespace Alrinor.Scanning.ScannerAPI.Data
 
             _processProgress = 0;
 
-            var needsInit = CanColorizePoints(projectId, scanWorldId);
+            var canColorize = CanColorizePoints(projectId, scanWorldId);
             var needRebuild = NeedRebuildColorizer(projectId, scanWorldId, advancedConfiguration);
 
-            if (needsInit && needRebuild)
+            if (canColorize && needRebuild)
             {
-                RebuildColorizerNecessary(projectId, scanWorldId, advancedConfiguration);
+                RebuildColorizer(projectId, scanWorldId, advancedConfiguration);
             }
 
             // We want ONE complete progress at 100!
             //
             var initialProgress = _processProgress;
             var remainingProgress = 100 - _processProgress;
-            var numPoints = GetNumPoints(projectId, scanWorldId, resultId);
+            var numLines = GetNumLines(projectId, scanWorldId, resultId);
 
             var decLines = GetDecompressedAndFilteredLines(projectId, scanWorldId, resultId, advancedConfiguration, responseKey);
 
-            if (needsInit && advancedConfiguration.ColorizePoints)
+            if (canColorize && advancedConfiguration.ColorizePoints)
             {
                 var counter = 0;
 
@@ -126,7 +126,7 @@ namespace Alrinor.Scanning.ScannerAPI.Data
                     }
 
                     counter++;
-                    _processProgress = (remainingProgress * counter) / numPoints + initialProgress;
+                    _processProgress = (remainingProgress * counter) / numLines + initialProgress;
 
                     yield return line;
                 }
@@ -137,7 +137,7 @@ namespace Alrinor.Scanning.ScannerAPI.Data
                 foreach (var line in decLines)
                 {
                     i++;
-                    _processProgress = 100 * i / numPoints;
+                    _processProgress = 100 * i / numLines;
 
                     yield return line;
                 }
@@ -187,7 +187,7 @@ namespace Alrinor.Scanning.ScannerAPI.Data
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void RebuildColorizerNecessary(Guid projectId, Guid scanWorldId, IAdvancedConfiguration advancedConfiguration)
+        private void RebuildColorizer(Guid projectId, Guid scanWorldId, IAdvancedConfiguration advancedConfiguration)
         {
             _colorizer = new ScanImageCtrl.Colorizer();
 
@@ -431,7 +431,7 @@ namespace Alrinor.Scanning.ScannerAPI.Data
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private int GetNumPoints(Guid projectId, Guid scanWorldId, Guid resultId)
+        private int GetNumLines(Guid projectId, Guid scanWorldId, Guid resultId)
         {
             var scanResults = _scannerDataCyclone.GetScanResults(projectId, scanWorldId);
             var scanResult = scanResults.FirstOrDefault(r => r.Id == resultId);
