@@ -33,12 +33,12 @@ namespace Alrinor.Scanning.ScannerAPI.Data
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public IntOrientationImpl(Alrinor.Scanning.Data.InteriorOrientation inner)
+    public IntOrientationImpl(Alrinor.Scanning.Data.InteriorOrientation interiorOrientation)
     {
-      PrincipalPointX = inner.PrincipalPointX;
-      PrincipalPointY = inner.PrincipalPointY;
-      FocalLength = inner.FocalLength;
-      PixelSize = inner.PixelSize;
+      PrincipalPointX = interiorOrientation.PrincipalPointX;
+      PrincipalPointY = interiorOrientation.PrincipalPointY;
+      FocalLength = interiorOrientation.FocalLength;
+      PixelSize = interiorOrientation.PixelSize;
     }
   }
 }

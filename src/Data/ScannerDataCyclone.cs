@@ -171,8 +171,8 @@ namespace Alrinor.Scanning.ScannerAPI.Data
 
         private Stream GetRangeLwpoStream(Guid projectId, Guid setupId)
         {
-            var enumerable = ScanStore.GetLwpoSliceIds(projectId, setupId);
-            foreach (var lwpoSlice in enumerable)
+            var lwpoSliceIds = ScanStore.GetLwpoSliceIds(projectId, setupId);
+            foreach (var lwpoSlice in lwpoSliceIds)
             {
                 LwpoType lwpoSliceType = ScanStore.GetLwpoSliceType(projectId, lwpoSlice);
                 if (lwpoSliceType == LwpoType.RangeIndices)
@@ -205,9 +205,9 @@ namespace Alrinor.Scanning.ScannerAPI.Data
                     {
                         return ScanStore.GetLwpoSliceStream(projectId, lwpoSlice);
                     }
-                    catch (FaultException<Alrinor.Scanning.Data.ScanStoreFault> invalidOperationException)
+                    catch (FaultException<Alrinor.Scanning.Data.ScanStoreFault> fault)
                     {
-                        traceSource.TraceEvent(TraceEventType.Warning, 0, "Can not get intensity lwpo slice for setup {0} due to '{1}'", setupId, invalidOperationException.Detail.Message);
+                        traceSource.TraceEvent(TraceEventType.Warning, 0, "Can not get intensity lwpo slice for setup {0} due to '{1}'", setupId, fault.Detail.Message);
                         return null;
                     }
                 }
@@ -227,9 +227,9 @@ namespace Alrinor.Scanning.ScannerAPI.Data
                     {
                         return ScanStore.GetLwpoSliceStream(projectId, lwpoSlice);
                     }
-                    catch (FaultException<Alrinor.Scanning.Data.ScanStoreFault> invalidOperationException)
+                    catch (FaultException<Alrinor.Scanning.Data.ScanStoreFault> fault)
                     {
-                        traceSource.TraceEvent(TraceEventType.Warning, 0, "Can not get validity lwpo slice for setup {0} due to '{1}'", setupId, invalidOperationException.Detail.Message);
+                        traceSource.TraceEvent(TraceEventType.Warning, 0, "Can not get validity lwpo slice for setup {0} due to '{1}'", setupId, fault.Detail.Message);
                         return null;
                     }
                 }
@@ -379,11 +379,11 @@ namespace Alrinor.Scanning.ScannerAPI.Data
                 face = ((advancedConfiguration.DoubleScanFace == Face.Positive) ? Alrinor.Scanning.Face.Positive : Alrinor.Scanning.Face.Negative);
             }
             var decompressedLines = ScanStore.GetLines(rangeScanResult, null, filterConfiguration.GetTuple(), responseKey, applyEnvironmentalCorrection, allowHardwareAcceleration, null, face);
-            var num = 0;
+            var numLinesRead = 0;
             foreach (var item in decompressedLines)
             {
-                num++;
-                Progress = 100 * num / rangeScanResult.NumScannedLines;
+                numLinesRead++;
+                Progress = 100 * numLinesRead / rangeScanResult.NumScannedLines;
                 yield return new DecompressedScanLineImpl(item);
             }
         }

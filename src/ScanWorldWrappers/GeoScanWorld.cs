@@ -35,8 +35,8 @@ namespace ScanWorldWrappers
 			}
 		}
 
-		public GeoScanWorld(Setup setup, Result[] results, string text)
-			: base(setup, results, text)
+		public GeoScanWorld(Setup setup, Result[] results, string report)
+			: base(setup, results, report)
 		{
 			if (setup.LastGpsPosition != null)
 			{
