@@ -191,8 +191,6 @@ namespace Alrinor.Scanning.ScannerAPI.Data
             return null;
         }
 
-        #region LUX202105020944
-
         private Stream GetIntensityLwpoStream(Guid projectId, Guid setupId)
         {
             var lwpoSliceIds = ScanStore.GetLwpoSliceIds(projectId, setupId);
@@ -237,10 +235,6 @@ namespace Alrinor.Scanning.ScannerAPI.Data
             return null;
         }
 
-        #endregion
-
-        #region LUX202105020945
-
         public ICubemap GetIntensityLwpo(Guid projectId, Guid setupId)
         {
             traceSource.TraceInformation("GetIntensityLwpo: setupId {0}", setupId);
@@ -264,8 +258,6 @@ namespace Alrinor.Scanning.ScannerAPI.Data
             var cubeMap = CubeMapArchiver.Decode(stream);
             return new CubemapWrappers.CubemapAdapter(cubeMap, false);
         }
-
-        #endregion
 
         public IEnumerable<IDecompressedLine> GetFilteredLines(Guid projectId, Guid scanWorldId, Guid resultId, IAdvancedConfiguration advancedConfiguration, string responseKey)
         {
