@@ -3,7 +3,7 @@ using Alrinor.Scanning.Data;
 
 namespace BundleWrappers
 {
-	internal class BundleSnapshot : global::Alrinor.Scanning.ScannerAPI.Data.IBundle
+	internal class BundleSnapshot : Alrinor.Scanning.ScannerAPI.Data.IBundle
 	{
 		private Guid id;
 
